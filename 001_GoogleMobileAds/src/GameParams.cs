@@ -1,0 +1,6 @@
+using JalnoVo;
+
+public class GameParams
+{
+	public static Helios MyHelios = null;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum InputType
+{
+    MOUSE,
+    GYRO,
+    TOUCH
+}

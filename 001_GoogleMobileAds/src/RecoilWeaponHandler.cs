@@ -1,0 +1,34 @@
+using UnityEngine;
+
+internal class RecoilWeaponHandler : IWeaponHandlingProcessor
+{
+    Vector2 _storedRecoil;
+
+    readonly Vector2 _recoilPerShot = new Vector2(0, 2.5f);
+    readonly float _recoilingSpeed = 50f;
+
+    /// <summary>
+    /// Constructor arguments replace the field's default per-shot kick.
+    /// </summary>
+    public RecoilWeaponHandler(float recoilY = 2.5f, float recoilX = 0)
+    {
+        _recoilPerShot = new Vector2(recoilX, recoilY);
+    }
+
+    public void TriggerRecoil(WeaponStats weaponStats)
+    {
+        _storedRecoil += _recoilPerShot;
+        _storedRecoil += Random.insideUnitCircle * weaponStats.recoilFactor;
+    }
+
+    public Vector2 ProcessInput(Vector2 inputIn, Transform playerTransform)
+    {
+        // Releases stored recoil as an exponential decay, a share of 50 × deltaTime per frame; a
+        // frame longer than 0.02 seconds releases more than is stored and overshoots.
+        Vector2 toAdd = _recoilingSpeed * _storedRecoil * Time.deltaTime;
+        inputIn += toAdd;
+        _storedRecoil -= toAdd;
+
+        return inputIn;
+    }
+}
