@@ -56,8 +56,11 @@ namespace UnityEngine
             return Live().SelectMany(go => go.components).OfType<MonoBehaviour>().ToList();
         }
 
-        /// <summary>Runs one frame: Starts, Updates, coroutines, tweens, physics, destroys, scene load.</summary>
-        public static void Step()
+        /// <summary>
+        /// Runs one frame: Starts, Updates, coroutines, tweens, physics, destroys, scene load. True
+        /// when it loaded a scene.
+        /// </summary>
+        public static bool Step()
         {
             frame++;
             Time.deltaTime = FrameSeconds * Time.timeScale;
@@ -103,7 +106,9 @@ namespace UnityEngine
                     DestroyNow(go);
                 }
                 scenes[scene]();
+                return true;
             }
+            return false;
         }
 
         /// <summary>Sends OnApplicationQuit to every live behaviour, as Unity does on exit.</summary>
@@ -223,7 +228,7 @@ namespace UnityEngine
         public static List<string> TakeScreen()
         {
             var lines = changedKeys
-                .Where(k => !(k is Object o && o.destroyed) && shownNow[k] != shownBefore[k])
+                .Where(k => shownNow[k] != shownBefore[k])
                 .Select(k => shownNow[k]).ToList();
             changedKeys.Clear();
             shownBefore.Clear();

@@ -17,6 +17,11 @@ namespace UnityEngine
             receiver = className.Substring(className.LastIndexOf('.') + 1);
         }
 
+        AndroidJavaObject(string receiver, bool named)
+        {
+            this.receiver = receiver;
+        }
+
         public void Call(string methodName, params object[] args)
         {
             Console.WriteLine("java: " + Describe(methodName, args));
@@ -24,10 +29,10 @@ namespace UnityEngine
 
         public T Call<T>(string methodName, params object[] args)
         {
-            return (T)(object)new AndroidJavaObject(Describe(methodName, args));
+            return (T)(object)new AndroidJavaObject(Describe(methodName, args), true);
         }
 
-        protected string Describe(string member, object[] args)
+        string Describe(string member, object[] args)
         {
             return receiver + "." + member + (args == null ? "" : "(" + string.Join(", ", args.Select(Format)) + ")");
         }
@@ -52,7 +57,7 @@ namespace UnityEngine
 
         public T GetStatic<T>(string fieldName)
         {
-            return (T)(object)new AndroidJavaObject(Describe(fieldName, null));
+            return Call<T>(fieldName, null);
         }
     }
 }

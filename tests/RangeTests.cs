@@ -1,0 +1,57 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class RangeTests
+{
+    static TargetParent Launch(Vector3 position, bool gravity, System.Action<TargetType> onMissed)
+    {
+        GameObject prefab = GameSettings.GetInstance().GetTargetPrefab(TargetType.BONUS);
+        GameObject target = Object.Instantiate(prefab, position, Quaternion.identity);
+        target.GetComponent<Rigidbody>().useGravity = gravity;
+        target.GetComponent<TargetParent>().onTargetMissed += t => onMissed(t);
+        return target.GetComponent<TargetParent>();
+    }
+
+    [Fact]
+    public void ATargetLeftToFlyIsMissedAfterTenSecondsOrOnTheGround()
+    {
+        new Play().Run("press MainMenu AttemptPlayMission 0");
+        int floating = 0, falling = 0;
+        TargetParent high = Launch(new Vector3(0, 40, 30), false, t => floating++);
+        TargetParent low = Launch(new Vector3(10, 5, 10), true, t => falling++);
+
+        Play.Frames(50);
+        Assert.Equal(0, falling);
+        Play.Frames(20);
+        Assert.Equal(1, falling);
+        Assert.True(low == null);
+
+        Play.Frames(520);
+        Assert.Equal(0, floating);
+        Play.Frames(20);
+        Assert.Equal(1, floating);
+        Assert.True(high == null);
+    }
+
+    [Fact]
+    public void TheCountdownShowsThreeTwoOneZeroAndCallsBackAtThreeSeconds()
+    {
+        new Play().Run("press MainMenu AttemptPlayMission 0");
+        Text countdown = Play.Find<Text>("countdownText");
+        int calledAt = -1, frame = 0;
+        Play.Find<GameCanvas>("GameCanvas").DoCountdown(() => calledAt = frame);
+        string shown = countdown.text;
+        for (frame = 1; frame <= 200; frame++)
+        {
+            Play.Frames(1);
+            if (!shown.EndsWith(countdown.text))
+            {
+                shown += countdown.text;
+                Assert.InRange(frame, 60 * (shown.Length - 1) - 1, 60 * (shown.Length - 1) + 1);
+            }
+        }
+        Assert.Equal("3210", shown);
+        Assert.InRange(calledAt, 179, 181);
+    }
+}
