@@ -38,6 +38,22 @@ public class Play
         }
     }
 
+    /// <summary>A BONUS target from the game's prefab, placed and left to fly.</summary>
+    public static TargetParent Target(Vector3 position, bool gravity)
+    {
+        GameObject prefab = GameSettings.GetInstance().GetTargetPrefab(TargetType.BONUS);
+        GameObject target = UnityEngine.Object.Instantiate(prefab, position, Quaternion.identity);
+        target.GetComponent<Rigidbody>().useGravity = gravity;
+        return target.GetComponent<TargetParent>();
+    }
+
+    /// <summary>The view's yaw and pitch (up positive), signed.</summary>
+    public static Vector2 View()
+    {
+        Vector3 euler = Engine.Find("Player").transform.rotation.eulerAngles;
+        return new Vector2(Mathf.DeltaAngle(0, euler.y), -Mathf.DeltaAngle(0, euler.x));
+    }
+
     public static T Find<T>(string name)
     {
         return Engine.Find(name).GetComponent<T>();

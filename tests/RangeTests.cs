@@ -4,22 +4,15 @@ using Xunit;
 
 public class RangeTests
 {
-    static TargetParent Launch(Vector3 position, bool gravity, System.Action<TargetType> onMissed)
-    {
-        GameObject prefab = GameSettings.GetInstance().GetTargetPrefab(TargetType.BONUS);
-        GameObject target = Object.Instantiate(prefab, position, Quaternion.identity);
-        target.GetComponent<Rigidbody>().useGravity = gravity;
-        target.GetComponent<TargetParent>().onTargetMissed += t => onMissed(t);
-        return target.GetComponent<TargetParent>();
-    }
-
     [Fact]
     public void ATargetLeftToFlyIsMissedAfterTenSecondsOrOnTheGround()
     {
         new Play().Run("press MainMenu AttemptPlayMission 0");
         int floating = 0, falling = 0;
-        TargetParent high = Launch(new Vector3(0, 40, 30), false, t => floating++);
-        TargetParent low = Launch(new Vector3(10, 5, 10), true, t => falling++);
+        TargetParent high = Play.Target(new Vector3(0, 40, 30), false);
+        TargetParent low = Play.Target(new Vector3(10, 5, 10), true);
+        high.onTargetMissed += t => floating++;
+        low.onTargetMissed += t => falling++;
 
         Play.Frames(50);
         Assert.Equal(0, falling);

@@ -1,24 +1,30 @@
 using UnityEngine;
 
 /// <summary>
-/// Returns the absolute attitude relative to the initial rotation, never a per-frame change. Angles
-/// run 0..360, so a small tilt the other way reads near 360.
+/// Returns the change in attitude since the last read, as signed degrees, so a small tilt the other
+/// way reads as a small negative change.
 /// </summary>
 public class GyroInputSource : IInputSource
 {
 	private readonly bool _invert;
 
-	private Quaternion _gyroInitialRotation = Quaternion.identity;
+	private Quaternion _lastAttitude = Quaternion.identity;
+
+	public GyroInputSource()
+	{
+		Input.gyro.enabled = true;
+	}
 
 	public Vector2 GetInputDelta()
 	{
-		var rotation = Quaternion.Inverse(_gyroInitialRotation) * Input.gyro.attitude;
+		var rotation = Quaternion.Inverse(_lastAttitude) * Input.gyro.attitude;
+		_lastAttitude = Input.gyro.attitude;
 		if (_invert)
 		{
 			var euler = new Vector3(rotation.eulerAngles.x * -1f, rotation.eulerAngles.y * -1f, rotation.eulerAngles.z);
 			rotation = Quaternion.Euler(euler);
 		}
-		return new Vector2(rotation.eulerAngles.x, rotation.eulerAngles.y);
+		return new Vector2(Mathf.DeltaAngle(0f, rotation.eulerAngles.x), Mathf.DeltaAngle(0f, rotation.eulerAngles.y));
 	}
 
 	/// <summary>

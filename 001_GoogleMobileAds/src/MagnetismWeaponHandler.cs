@@ -16,15 +16,15 @@ internal class MagnetismWeaponHandler : IWeaponHandlingProcessor
     {
         Target[] targets = Object.FindObjectsOfType<Target>();
 
-        Target target = targets.OrderBy(t =>
+        Target target = targets.OrderByDescending(t =>
             {
                 Vector3 dirToTarget = (t.transform.position - playerTransform.position).normalized;
                 Vector3 dirToTargetProjected = Vector3.ProjectOnPlane(dirToTarget, playerTransform.forward);
                 Vector2 dirToTargetProjectedScreenSpace = new Vector2(dirToTargetProjected.x, dirToTargetProjected.y);
                 var directionalBias = _directionalBiasStrength * Vector2.Dot(inputIn, dirToTargetProjectedScreenSpace);
-                // Lower scores win: this sorts ascending, so a target straight ahead scores
-                // highest alignment and ranks last unless movement toward it outweighs that.
-                return Vector3.Dot(dirToTarget, playerTransform.forward) - directionalBias;
+                // Higher scores win: a target straight ahead scores highest alignment, and
+                // movement toward a target raises its score.
+                return Vector3.Dot(dirToTarget, playerTransform.forward) + directionalBias;
             })
             .FirstOrDefault();
 

@@ -128,7 +128,12 @@ public class Player : MonoBehaviour
 
     void Update()
     {
-        var inputDelta = playerInputSource.GetInputDelta();
+        var inputDelta = playerInputSource.GetInputDelta() * GameSettings.GetSensitivityFactor();
+        // The processors are chained in list order, each adjusting the delta the last returned.
+        foreach (var processor in weaponHandlingProcessors)
+        {
+            inputDelta = processor.ProcessInput(inputDelta, transform);
+        }
 
         // Vertical input pitches the view and horizontal input yaws it. The y value is negated so
         // that upward input tilts the view up.

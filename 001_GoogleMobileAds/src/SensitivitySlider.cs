@@ -10,5 +10,6 @@ public class SensitivitySlider : MonoBehaviour
    {
         // The slider starts at the saved sensitivity each time it is enabled in a new scene.
         slider.value = GameSettings.GetSensitivityFactor();
+        slider.onValueChanged.AddListener(GameSettings.SetSensitivityFactor);
    }
 }

@@ -1,0 +1,48 @@
+using UnityEngine;
+using Xunit;
+
+public class AimTests
+{
+    [Fact]
+    public void AGyroHeldStillAtATiltTurnsTheViewOnceAndThenNoMore()
+    {
+        new Play().Run("press GameSettings SetInputType 1", "press MainMenu AttemptPlayMission 0", "tilt 10 0 0");
+        Assert.Equal(10f, Play.View().x, 1);
+        Play.Frames(30);
+        Assert.Equal(10f, Play.View().x, 1);
+    }
+
+    [Fact]
+    public void TheSensitivitySliderScalesTheTurnOfTheSameSwipe()
+    {
+        var play = new Play();
+        play.Run("touch 100 0");
+        float once = Play.View().x;
+        play.Run("slide SensitivitySlider 2", "touch 100 0");
+        Assert.Equal(3 * once, Play.View().x, 2);
+        Assert.Equal(2f, PlayerPrefs.GetFloat("sensitivityFactor"));
+    }
+
+    [Fact]
+    public void MagnetismPullsTowardTheTargetAhead()
+    {
+        var play = new Play();
+        play.Run("press MainMenu AttemptPlayMission 0");
+        Play.Target(new Vector3(1.3f, 1.6f, 15f), false);
+        Play.Target(new Vector3(-6.3f, 1.6f, 13.6f), false);
+        play.Run("touch 0 100");
+        Assert.True(Play.View().x > 0.1f);
+    }
+
+    [Fact]
+    public void AShotsRecoilTurnsTheViewAfterwards()
+    {
+        var play = new Play();
+        play.Run("press MainMenu AttemptPlayMission 0");
+        Play.Target(new Vector3(0, 1.6f, 15f), false);
+        play.Run("wait 0.1", "release");
+        float pitch = Play.View().y;
+        Play.Frames(30);
+        Assert.True(Play.View().y - pitch > 1f);
+    }
+}
