@@ -6,7 +6,10 @@ public class AimTests
     [Fact]
     public void AGyroHeldStillAtATiltTurnsTheViewOnceAndThenNoMore()
     {
-        new Play().Run("press GameSettings SetInputType 1", "press MainMenu AttemptPlayMission 0", "tilt 10 0 0");
+        var play = new Play();
+        play.Run("press GameSettings SetInputType 1");
+        play.Run(Play.EnterEasy);
+        play.Run("tilt 10 0 0");
         Assert.Equal(10f, Play.View().x, 1);
         Play.Frames(30);
         Assert.Equal(10f, Play.View().x, 1);
@@ -27,7 +30,7 @@ public class AimTests
     public void MagnetismPullsTowardTheTargetAhead()
     {
         var play = new Play();
-        play.Run("press MainMenu AttemptPlayMission 0");
+        play.Run(Play.EnterEasy);
         Play.Target(new Vector3(1.3f, 1.6f, 15f), false);
         Play.Target(new Vector3(-6.3f, 1.6f, 13.6f), false);
         play.Run("touch 0 100");
@@ -38,7 +41,7 @@ public class AimTests
     public void AShotsRecoilTurnsTheViewAfterwards()
     {
         var play = new Play();
-        play.Run("press MainMenu AttemptPlayMission 0");
+        play.Run(Play.EnterEasy);
         Play.Target(new Vector3(0, 1.6f, 15f), false);
         play.Run("wait 0.1", "release");
         float pitch = Play.View().y;

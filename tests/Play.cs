@@ -8,6 +8,9 @@ using UnityEngine;
 /// </summary>
 public class Play
 {
+    /// <summary>A new player's way into an Easy match: the tutorial, then the range.</summary>
+    public static readonly string[] EnterEasy = { "press MainMenu AttemptPlayMission 0", "press MainMenu CloseTutorial" };
+
     readonly StringWriter output = new StringWriter();
 
     public Play()

@@ -7,7 +7,7 @@ public class RangeTests
     [Fact]
     public void ATargetLeftToFlyIsMissedAfterTenSecondsOrOnTheGround()
     {
-        new Play().Run("press MainMenu AttemptPlayMission 0");
+        new Play().Run(Play.EnterEasy);
         int floating = 0, falling = 0;
         TargetParent high = Play.Target(new Vector3(0, 40, 30), false);
         TargetParent low = Play.Target(new Vector3(10, 5, 10), true);
@@ -30,7 +30,7 @@ public class RangeTests
     [Fact]
     public void TheCountdownShowsThreeTwoOneZeroAndCallsBackAtThreeSeconds()
     {
-        new Play().Run("press MainMenu AttemptPlayMission 0");
+        new Play().Run(Play.EnterEasy);
         Text countdown = Play.Find<Text>("countdownText");
         int calledAt = -1, frame = 0;
         Play.Find<GameCanvas>("GameCanvas").DoCountdown(() => calledAt = frame);

@@ -69,7 +69,6 @@ public class GameSettings : MonoBehaviour
 		DontDestroyOnLoad(gameObject);
 		// Sensitivity comes from PlayerPrefs and defaults to 1 on first run.
 		sensitivityFactor = PlayerPrefs.GetFloat("sensitivityFactor", 1f);
-		DebugUnlockAll();
 	}
 
 	public static GameSettings GetInstance()
