@@ -48,4 +48,50 @@ public class AimTests
         Play.Frames(30);
         Assert.True(Play.View().y - pitch > 1f);
     }
+
+    [Fact]
+    public void TheMouseTurnsTheViewAndItsClickFires()
+    {
+        var play = new Play();
+        play.Run("press GameSettings SetInputType 0");
+        play.Run(Play.EnterEasy);
+        Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
+        play.Run("mouse 1 0");
+        Assert.Equal(2f, Play.View().x, 2);
+
+        play.Run("wait 0.5");
+        Transform view = Engine.Find("Player").transform;
+        TargetParent target = Play.Target(view.position + view.forward * 15, false);
+        int shots = 0;
+        target.onTargetShot += (type, points, position, perfect) => shots++;
+        play.Run("wait 0.1");
+        Assert.Equal(0, shots);
+        play.Run("click");
+        Assert.Equal(1, shots);
+    }
+
+    [Fact]
+    public void TurnsSoftenPastFortyDegreesOnlyTowardTheLimit()
+    {
+        var play = new Play();
+        play.Run(Play.EnterEasy);
+        play.Run("touch 810 0");
+        Assert.Equal(50f, Play.View().x, 1);
+        play.Run("touch 162 0");
+        Assert.Equal(56f, Play.View().x, 1);
+        play.Run("touch -162 0");
+        Assert.Equal(46f, Play.View().x, 1);
+    }
+
+    [Fact]
+    public void InTheMenuADragOverATargetTurnsSlower()
+    {
+        var play = new Play();
+        play.Run("touch 100 0");
+        float free = Play.View().x;
+        play.Run("touch -100 -326");
+        float before = Play.View().x;
+        play.Run("touch 100 0");
+        Assert.Equal(0.8f * free, Play.View().x - before, 2);
+    }
 }

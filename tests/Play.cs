@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.Advertisements;
 
 /// <summary>
 /// Starts the program as its Main does, on fresh in-memory prefs, and feeds it commands,
@@ -13,10 +15,17 @@ public class Play
 
     readonly StringWriter output = new StringWriter();
 
-    public Play()
+    /// <summary>Starts with these saved ints, as a returning player would.</summary>
+    public Play(params (string key, int value)[] saved)
     {
         Engine.Reset();
         PlayerPrefs.UseFile(null);
+        foreach (var (key, value) in saved)
+        {
+            PlayerPrefs.SetInt(key, value);
+        }
+        Advertisement.ready.Clear();
+        Input.gyro.attitude = Quaternion.identity;
         Console.SetOut(output);
         Program.Start();
     }
@@ -41,10 +50,47 @@ public class Play
         }
     }
 
-    /// <summary>A BONUS target from the game's prefab, placed and left to fly.</summary>
-    public static TargetParent Target(Vector3 position, bool gravity)
+    /// <summary>
+    /// Turns the view to the ground, so that the weapon marks nothing while a test shoots targets
+    /// from outside the frame.
+    /// </summary>
+    public static void LookDown()
     {
-        GameObject prefab = GameSettings.GetInstance().GetTargetPrefab(TargetType.BONUS);
+        Engine.Find("Player").transform.localRotation = Quaternion.Euler(90, 0, 0);
+    }
+
+    /// <summary>
+    /// Plays the range until the results show, shooting every target in flight at its piece of
+    /// that name once it has lived a frame, or shooting none.
+    /// </summary>
+    public static void PlayOut(string piece)
+    {
+        LookDown();
+        for (int frame = 0; frame < 90 * 60 && !Engine.Find("resultsContainer").activeSelf; frame++)
+        {
+            TargetParent[] flying = UnityEngine.Object.FindObjectsOfType<TargetParent>();
+            Frames(1);
+            foreach (TargetParent target in flying.Where(t => t != null && piece != null))
+            {
+                target.gameObject.GetComponentsInChildren<Target>().First(t => t.name == piece).OnShot(50);
+            }
+        }
+    }
+
+    /// <summary>Frames until a target is in flight; the first one.</summary>
+    public static TargetParent Next()
+    {
+        while (UnityEngine.Object.FindObjectsOfType<TargetParent>().Length == 0)
+        {
+            Frames(1);
+        }
+        return UnityEngine.Object.FindObjectsOfType<TargetParent>()[0];
+    }
+
+    /// <summary>A target from the game's prefab, placed and left to fly.</summary>
+    public static TargetParent Target(Vector3 position, bool gravity, TargetType type = TargetType.BONUS)
+    {
+        GameObject prefab = GameSettings.GetInstance().GetTargetPrefab(type);
         GameObject target = UnityEngine.Object.Instantiate(prefab, position, Quaternion.identity);
         target.GetComponent<Rigidbody>().useGravity = gravity;
         return target.GetComponent<TargetParent>();
