@@ -31,7 +31,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return o != null; }
         public override bool Equals(object other) { return other is Object o && this == o; }
         public override int GetHashCode() { return id; }
-        public override string ToString() { return name; }
 
         internal Object Copy()
         {

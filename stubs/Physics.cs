@@ -20,10 +20,6 @@ namespace UnityEngine
 
     public abstract class Collider : Component
     {
-        public Vector3 center { get; set; }
-
-        internal Vector3 worldCenter { get { return transform.position + transform.rotation * center; } }
-
         internal Rigidbody body
         {
             get
@@ -50,7 +46,7 @@ namespace UnityEngine
 
         internal override float Enter(Vector3 origin, Vector3 direction)
         {
-            Vector3 toCenter = worldCenter - origin;
+            Vector3 toCenter = transform.position - origin;
             float along = Vector3.Dot(toCenter, direction);
             float offSquared = Vector3.Dot(toCenter, toCenter) - along * along;
             if (offSquared > radius * radius)
@@ -68,7 +64,7 @@ namespace UnityEngine
         internal override float Enter(Vector3 origin, Vector3 direction)
         {
             Quaternion back = Quaternion.Inverse(transform.rotation);
-            Vector3 o = back * (origin - worldCenter), d = back * direction;
+            Vector3 o = back * (origin - transform.position), d = back * direction;
             float near = float.MinValue, far = float.MaxValue;
             float[] os = { o.x, o.y, o.z }, ds = { d.x, d.y, d.z }, half = { size.x / 2, size.y / 2, size.z / 2 };
             for (int i = 0; i < 3; i++)
@@ -90,9 +86,9 @@ namespace UnityEngine
 
         internal Vector3 Closest(Vector3 point)
         {
-            Vector3 p = Quaternion.Inverse(transform.rotation) * (point - worldCenter);
+            Vector3 p = Quaternion.Inverse(transform.rotation) * (point - transform.position);
             var clamped = new Vector3(Math.Clamp(p.x, -size.x / 2, size.x / 2), Math.Clamp(p.y, -size.y / 2, size.y / 2), Math.Clamp(p.z, -size.z / 2, size.z / 2));
-            return worldCenter + transform.rotation * clamped;
+            return transform.position + transform.rotation * clamped;
         }
     }
 
@@ -136,9 +132,9 @@ namespace UnityEngine
 
         static bool Touch(SphereCollider s, Collider other)
         {
-            Vector3 closest = other is BoxCollider box ? box.Closest(s.worldCenter) : other.worldCenter;
+            Vector3 closest = other is BoxCollider box ? box.Closest(s.transform.position) : other.transform.position;
             float reach = s.radius + (other is SphereCollider o ? o.radius : 0);
-            return Vector3.Distance(s.worldCenter, closest) <= reach;
+            return Vector3.Distance(s.transform.position, closest) <= reach;
         }
 
         internal static void Step(float deltaTime)
