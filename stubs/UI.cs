@@ -5,14 +5,12 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace UnityEngine.UI
+namespace UnityEngine
 {
-    public class Text : MonoBehaviour
+    /// <summary>The text that Text and TMP_Text share: a change goes on the screen record.</summary>
+    public abstract class ScreenText : MonoBehaviour
     {
         string content = "";
-
-        public Color color { get; set; } = new Color(1, 1, 1);
-        public RectTransform rectTransform { get { return (RectTransform)transform; } }
 
         public string text
         {
@@ -23,6 +21,15 @@ namespace UnityEngine.UI
                 content = value;
             }
         }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Text : ScreenText
+    {
+        public Color color { get; set; } = new Color(1, 1, 1);
+        public RectTransform rectTransform { get { return (RectTransform)transform; } }
     }
 
     public class Image : MonoBehaviour
@@ -61,18 +68,7 @@ namespace UnityEngine.UI
 
 namespace TMPro
 {
-    public class TMP_Text : MonoBehaviour
+    public class TMP_Text : ScreenText
     {
-        string content = "";
-
-        public string text
-        {
-            get { return content; }
-            set
-            {
-                Engine.Record(this, name + ": " + content, name + ": " + value);
-                content = value;
-            }
-        }
     }
 }
