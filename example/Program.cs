@@ -153,17 +153,12 @@ public static class Program
     {
         Transform view = Scene("Player").transform;
         Vector3 euler = view.rotation.eulerAngles;
-        Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "view: yaw {0:F1} pitch {1:F1}", Signed(euler.y), -Signed(euler.x)));
+        Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "view: yaw {0:F1} pitch {1:F1}", Mathf.DeltaAngle(0, euler.y), Mathf.DeltaAngle(euler.x, 0)));
         foreach (TargetParent target in UnityEngine.Object.FindObjectsOfType<TargetParent>())
         {
             Vector3 p = Quaternion.Inverse(view.rotation) * (target.transform.position - view.position);
             double yaw = Math.Atan2(p.x, p.z) * Mathf.Rad2Deg, pitch = Math.Atan2(p.y, Math.Sqrt(p.x * p.x + p.z * p.z)) * Mathf.Rad2Deg;
             Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}: yaw {1:F1} pitch {2:F1} distance {3:F1}", target.name, yaw, pitch, p.magnitude));
         }
-    }
-
-    static float Signed(float degrees)
-    {
-        return degrees > 180 ? degrees - 360 : degrees;
     }
 }
