@@ -148,13 +148,16 @@ public static class Program
         return System.Convert.ChangeType(Number(text), type, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>The view's yaw and pitch, and each target in flight off the view's centre.</summary>
+    /// <summary>
+    /// The view's yaw and pitch, the field of view and the time scale; then each object cloned into
+    /// the scene at its top level (targets, effects, particles) off the view's centre.
+    /// </summary>
     static void Look()
     {
         Transform view = Scene("Player").transform;
         Vector3 euler = view.rotation.eulerAngles;
-        Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "view: yaw {0:F1} pitch {1:F1}", Mathf.DeltaAngle(0, euler.y), Mathf.DeltaAngle(euler.x, 0)));
-        foreach (TargetParent target in UnityEngine.Object.FindObjectsOfType<TargetParent>())
+        Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "view: yaw {0:F1} pitch {1:F1} fov {2:F1} time x{3:0.##}", Mathf.DeltaAngle(0, euler.y), Mathf.DeltaAngle(euler.x, 0), Scene("Camera").GetComponent<Camera>().fieldOfView, Time.timeScale));
+        foreach (Transform target in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null && t.name.EndsWith("(Clone)")))
         {
             Vector3 p = Quaternion.Inverse(view.rotation) * (target.transform.position - view.position);
             double yaw = Math.Atan2(p.x, p.z) * Mathf.Rad2Deg, pitch = Math.Atan2(p.y, Math.Sqrt(p.x * p.x + p.z * p.z)) * Mathf.Rad2Deg;
