@@ -114,7 +114,8 @@ public class RangeTests
 
         TargetParent[] progeny = Object.FindObjectsOfType<TargetParent>();
         Assert.Equal(3, progeny.Length);
-        Assert.All(progeny, p => Assert.True(p.name == "BONUS(Clone)" && p.transform.position.y >= 20));
+        // Mirrored upward, a piece starts 0 to 1 above the split; a frame of gravity takes at most 0.003.
+        Assert.All(progeny, p => Assert.True(p.name == "BONUS(Clone)" && p.transform.position.y >= 19.99f));
         progeny[0].gameObject.GetComponentsInChildren<Target>()[0].OnShot(50);
         progeny[1].ForceMiss();
         Assert.Equal((2, 1), (hits, misses));
