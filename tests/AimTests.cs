@@ -7,9 +7,11 @@ public class AimTests
     public void AGyroHeldStillAtATiltTurnsTheViewOnceAndThenNoMore()
     {
         var play = new Play();
-        play.Run("press GameSettings SetInputType 1");
+        play.Run("press GameSettings SetInputType 1", "tilt 20 0 0");
         play.Run(Play.EnterEasy);
-        play.Run("tilt 10 0 0");
+        play.Run("wait 0.1");
+        Assert.Equal(0f, Play.View().x, 1);
+        play.Run("tilt 30 0 0");
         Assert.Equal(10f, Play.View().x, 1);
         Play.Frames(30);
         Assert.Equal(10f, Play.View().x, 1);
@@ -35,6 +37,16 @@ public class AimTests
         Play.Target(new Vector3(-6.3f, 1.6f, 13.6f), false);
         play.Run("touch 0 100");
         Assert.True(Play.View().x > 0.1f);
+
+        // Looking up and to the right, a target straight above the view's centre pulls straight up.
+        play = new Play();
+        play.Run(Play.EnterEasy);
+        Transform view = Engine.Find("Player").transform;
+        view.localRotation = Quaternion.Euler(-30, 50, 0);
+        Play.Target(view.position + view.forward * 15 + view.up * 2, false).transform.rotation = view.rotation;
+        play.Run("touch 0 20");
+        Assert.Equal(50f, Play.View().x, 2);
+        Assert.True(Play.View().y > 30.8f);
     }
 
     [Fact]
@@ -47,6 +59,16 @@ public class AimTests
         float pitch = Play.View().y;
         Play.Frames(30);
         Assert.True(Play.View().y - pitch > 1f);
+
+        // Frames of 0.05 s, as on a phone at 20 fps, release the kick once and no more.
+        play = new Play();
+        play.Run(Play.EnterEasy);
+        Play.Target(new Vector3(0, 1.6f, 15f), false);
+        play.Run("wait 0.1", "release");
+        pitch = Play.View().y;
+        Time.timeScale = 3;
+        Play.Frames(30);
+        Assert.InRange(Play.View().y - pitch, 2.4f, 2.6f);
     }
 
     [Fact]

@@ -26,7 +26,7 @@ public class MissionTests
         Assert.Equal("A+", Shown("resultsRank"));
         Assert.Equal(3610, PlayerPrefs.GetInt("mission_0_highscore"));
         Assert.Equal(1, GameSettings.GetNumberOfMatchesPlayed(MissionType.EASY));
-        Assert.Contains("java: Helios.newEvent(\"MissionEnd\", \"mission_endEASY\").addParameter(\"final_score\", 3610).record()", play.Printed);
+        Assert.Contains("java: Helios.newEvent(\"MissionEnd\", \"mission_end_EASY\").addParameter(\"final_score\", 3610).record()", play.Printed);
     }
 
     [Fact]
@@ -67,7 +67,7 @@ public class MissionTests
         play.Run("press Game SetDifficulty 3", "press Game EnterSRange");
         Play.LookDown();
         play.Run("wait 4.1");
-        Assert.Equal("18.9s  ", Shown("targetProgress"));
+        Assert.Equal("18.9s  0", Shown("targetProgress"));
         Assert.NotEmpty(Object.FindObjectsOfType<TargetParent>());
         play.Run("wait 18.8");
         Assert.False(Engine.Find("resultsContainer").activeSelf);
@@ -83,14 +83,14 @@ public class MissionTests
         Play.LookDown();
         Play.Next().gameObject.GetComponentsInChildren<Target>()[0].OnShot(50);
         Assert.Contains("pointsText: +100", play.Run("wait 0.3"));
-        Assert.Equal("x1.0", Shown("multiplierText"));
+        Assert.Equal("x1.1", Shown("multiplierText"));
 
         Play.Next().gameObject.GetComponentsInChildren<Target>()[0].OnShot(50);
         Play.Frames(1);
         Assert.InRange(int.Parse(Shown("scoreText")), 101, 209);
         string printed = play.Run("wait 0.3");
         Assert.Contains("pointsText: +110", printed);
-        Assert.Contains("multiplierText: x1.1", printed);
+        Assert.Contains("multiplierText: x1.2", printed);
         Assert.Equal("210", Shown("scoreText"));
         play.Run("wait 1");
         Assert.Equal(0f, Play.Find<Text>("pointsText").color.a);

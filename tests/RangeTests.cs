@@ -122,7 +122,7 @@ public class RangeTests
     }
 
     [Fact]
-    public void AMarkHoldsPastTheMarkingDistanceUntilTheGraceDistance()
+    public void AMarkHoldsPastTheMarkingDistanceUntilTheGraceDistanceAndOnlyTheMarkedTargetsEndDropsIt()
     {
         new Play().Run(Play.EnterEasy);
         TargetParent target = Play.Target(new Vector3(-0.3f, 1.6f, 15f), false);
@@ -137,6 +137,14 @@ public class RangeTests
             Play.Frames(1);
         }
         Assert.Equal(1f, Time.timeScale);
+
+        // The nearer target is marked first, then the ray hits the one behind and the mark moves.
+        new Play().Run(Play.EnterEasy);
+        TargetParent first = Play.Target(new Vector3(0.55f, 1.6f, 10f), false);
+        Play.Target(Ahead, false);
+        Play.Frames(1);
+        first.ForceMiss();
+        Assert.Equal(0.25f, Time.timeScale);
     }
 
     [Fact]

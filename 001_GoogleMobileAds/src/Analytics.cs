@@ -55,7 +55,7 @@ public class Analytics : MonoBehaviour
 
 	public void LogMissionEnded(MissionType missionType, int score)
 	{
-		helios.newEvent("MissionEnd", "mission_end" + missionType).addParameter("final_score", score).record();
+		helios.newEvent("MissionEnd", "mission_end_" + missionType).addParameter("final_score", score).record();
 	}
 
 	public void LogFTUEStep(int stepIndex)

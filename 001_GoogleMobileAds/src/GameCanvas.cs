@@ -150,7 +150,7 @@ public class GameCanvas : MonoBehaviour
 
 	public void SetTimeTargetProgressText(float timeLeft, int currentTargets)
 	{
-		targetProgress.text = timeLeft.ToString("0.0") + "s  ";
+		targetProgress.text = timeLeft.ToString("0.0") + "s  " + currentTargets;
 	}
 
 	public void ShowResults(int score, int highScore, int targetsHit, int totalTargets, int perfectHits, float highestMultiplier, string rank)

@@ -13,6 +13,7 @@ public class GyroInputSource : IInputSource
 	public GyroInputSource()
 	{
 		Input.gyro.enabled = true;
+		_lastAttitude = Input.gyro.attitude;
 	}
 
 	public Vector2 GetInputDelta()

@@ -20,7 +20,7 @@ internal class MagnetismWeaponHandler : IWeaponHandlingProcessor
             {
                 Vector3 dirToTarget = (t.transform.position - playerTransform.position).normalized;
                 Vector3 dirToTargetProjected = Vector3.ProjectOnPlane(dirToTarget, playerTransform.forward);
-                Vector2 dirToTargetProjectedScreenSpace = new Vector2(dirToTargetProjected.x, dirToTargetProjected.y);
+                Vector2 dirToTargetProjectedScreenSpace = new Vector2(Vector3.Dot(dirToTargetProjected, playerTransform.right), Vector3.Dot(dirToTargetProjected, playerTransform.up));
                 var directionalBias = _directionalBiasStrength * Vector2.Dot(inputIn, dirToTargetProjectedScreenSpace);
                 // Higher scores win: a target straight ahead scores highest alignment, and
                 // movement toward a target raises its score.
@@ -39,9 +39,8 @@ internal class MagnetismWeaponHandler : IWeaponHandlingProcessor
 
         // adjust the result target position to be bound to the camera basis
         Vector3 targetPosForwardProjected = targetPosProjectedRight + targetPosProjectedUp;
-        // Takes world x and y of a vector built on the player's right and up axes, which match
-        // screen axes only when the player faces along world forward.
-        Vector2 targetPosForwardProjectedScreenSpace = new Vector2(targetPosForwardProjected.x, targetPosForwardProjected.y);
+        // The screen axes are the player's right and up axes, whichever way the player faces.
+        Vector2 targetPosForwardProjectedScreenSpace = new Vector2(Vector3.Dot(targetPosForwardProjected, playerTransform.right), Vector3.Dot(targetPosForwardProjected, playerTransform.up));
 
         // No pull while still; the pull grows with input speed up to full strength at magnitude
         // 0.5.

@@ -205,7 +205,7 @@ public class MissionController : MonoBehaviour
             totalTargetPerfectHit += 1;
         }
 
-        gameCanvas.SetMultiplierText(multiplier, 1.0f, 2.0f);
+        gameCanvas.SetMultiplierText(GetCurrentMultiplierValue(), 1.0f, 2.0f);
         UpdateTargetProgress(1);
     }
 

@@ -24,8 +24,8 @@ internal class RecoilWeaponHandler : IWeaponHandlingProcessor
     public Vector2 ProcessInput(Vector2 inputIn, Transform playerTransform)
     {
         // Releases stored recoil as an exponential decay, a share of 50 × deltaTime per frame; a
-        // frame longer than 0.02 seconds releases more than is stored and overshoots.
-        Vector2 toAdd = _recoilingSpeed * _storedRecoil * Time.deltaTime;
+        // frame of 0.02 seconds or longer releases all that is stored.
+        Vector2 toAdd = Mathf.Clamp01(_recoilingSpeed * Time.deltaTime) * _storedRecoil;
         inputIn += toAdd;
         _storedRecoil -= toAdd;
 

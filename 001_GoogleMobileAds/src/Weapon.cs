@@ -149,11 +149,12 @@ public class Weapon
             onTargetMarked(target);
         }
 
+        // The last marked target's death handler goes first, so only the marked target's death
+        // unmarks.
+        if (markedTarget != null) markedTarget.onDead -= UnmarkTarget;
         markedTarget = target;
         marketTargetID = markedTarget.GetID();
 
-        // Subscribes on every call, so re-marking the same target adds another handler for its
-        // death.
         markedTarget.onDead += UnmarkTarget;
 
     }
