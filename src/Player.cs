@@ -39,7 +39,7 @@ public class Player : MonoBehaviour
 
     private void InitWeaponHandlers(Weapon weapon, WeaponType weaponType)
     {
-        var magenta = new MagnetismWeaponHandler();
+        var magnetism = new MagnetismWeaponHandler();
         var turnExtents = new TurnExtentsWeaponHandling();
         var recoil = new RecoilWeaponHandler(2.5f, 0f);
 
@@ -53,7 +53,7 @@ public class Player : MonoBehaviour
 
         weaponHandlingProcessors = new List<IWeaponHandlingProcessor>()
         {
-            magenta,
+            magnetism,
             turnExtents,
             recoil,
         };

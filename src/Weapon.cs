@@ -41,7 +41,7 @@ public class Weapon
     float _markDistance = 0.1f;
 
     protected Target markedTarget;
-    protected int marketTargetID = -1;
+    protected int markedTargetID = -1;
     protected float timeToShoot = 0;
 
     float initialTimeScale = 1;
@@ -104,7 +104,7 @@ public class Weapon
             hitPosition = hit.point;
             // A direct ray hit on a different target moves the mark to it, which also resets the
             // aim timer.
-            if (hitTarget.GetID() != marketTargetID)
+            if (hitTarget.GetID() != markedTargetID)
             {
                 MarkTarget(hitTarget);
             }
@@ -142,7 +142,7 @@ public class Weapon
         Time.fixedDeltaTime = weaponStats.aimTimeScale * 0.02f;
 
         // Re-marking the same target keeps its aim progress and skips zoom and marked events.
-        if (marketTargetID != target.GetID())
+        if (markedTargetID != target.GetID())
         {
             timeToShoot = 0;
             onZoom(weaponStats.zoom);
@@ -153,7 +153,7 @@ public class Weapon
         // unmarks.
         if (markedTarget != null) markedTarget.onDead -= UnmarkTarget;
         markedTarget = target;
-        marketTargetID = markedTarget.GetID();
+        markedTargetID = markedTarget.GetID();
 
         markedTarget.onDead += UnmarkTarget;
 
@@ -172,7 +172,7 @@ public class Weapon
         onTargetUnmarked(markedTarget);
         markedTarget.onDead -= UnmarkTarget;
         markedTarget = null;
-        marketTargetID = -1;
+        markedTargetID = -1;
         timeToShoot = 0;
         onZoom(0);
     }
