@@ -26,10 +26,10 @@ public class MouseInputSource : IInputSource
 			Cursor.lockState = CursorLockMode.None;
 			Cursor.visible = true;
 		}
-		var vector = new Vector2(Input.GetAxisRaw("Mouse X"), Input.GetAxisRaw("Mouse Y"));
-		vector *= _sensitivity * _smoothing;
-		_smoothMouse.x = Mathf.Lerp(_smoothMouse.x, vector.x, 1f / _smoothing);
-		_smoothMouse.y = Mathf.Lerp(_smoothMouse.y, vector.y, 1f / _smoothing);
+		var mouseDelta = new Vector2(Input.GetAxisRaw("Mouse X"), Input.GetAxisRaw("Mouse Y"));
+		mouseDelta *= _sensitivity * _smoothing;
+		_smoothMouse.x = Mathf.Lerp(_smoothMouse.x, mouseDelta.x, 1f / _smoothing);
+		_smoothMouse.y = Mathf.Lerp(_smoothMouse.y, mouseDelta.y, 1f / _smoothing);
 		return _smoothMouse;
 	}
 

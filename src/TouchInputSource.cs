@@ -18,18 +18,18 @@ public class TouchInputSource : IInputSource
 
 	public Vector2 GetInputDelta()
 	{
-		var array = Input.touches;
-		if (array.Length > 0 && array[0].phase == TouchPhase.Moved)
+		var touches = Input.touches;
+		if (touches.Length > 0 && touches[0].phase == TouchPhase.Moved)
 		{
-			var deltaPosition = array[0].deltaPosition;
+			var deltaPosition = touches[0].deltaPosition;
 			deltaPosition = new Vector2(deltaPosition.x / Screen.width, deltaPosition.y / Screen.height);
-			var num = deltaPosition.x * _sensitivity * Time.deltaTime;
+			var deltaX = deltaPosition.x * _sensitivity * Time.deltaTime;
 			// The two negations cancel: the result follows the finger, and an invert flag flips
 			// that axis.
-			num = (_invertX ? num : (num * -1f));
-			var num2 = deltaPosition.y * _sensitivity * Time.deltaTime;
-			num2 = (_invertY ? num2 : (num2 * -1f));
-			return new Vector2(-num, -num2);
+			deltaX = (_invertX ? deltaX : (deltaX * -1f));
+			var deltaY = deltaPosition.y * _sensitivity * Time.deltaTime;
+			deltaY = (_invertY ? deltaY : (deltaY * -1f));
+			return new Vector2(-deltaX, -deltaY);
 		}
 		return Vector2.zero;
 	}
