@@ -23,31 +23,31 @@ internal class TurnExtentsWeaponHandling : IWeaponHandlingProcessor
         // Input toward the limit is scaled down over a 25-degree soft border beyond 40 degrees; at
         // 52.5 degrees it is halved, and past 65 degrees the multiplier goes negative and pushes
         // back.
-        var overRight = -effective.x - _maxLeft;
-        if (overRight > 0 && res.x < 0)
-        {
-            var multiplier = overRight / _softBorder;
-            res.x *= (1 - multiplier);
-        }
-
-        var overLeft = effective.x - _maxRight;
-        if (overLeft > 0 && res.x > 0)
+        var overLeft = -effective.x - _maxLeft;
+        if (overLeft > 0 && res.x < 0)
         {
             var multiplier = overLeft / _softBorder;
             res.x *= (1 - multiplier);
         }
 
-        var overUp = -effective.y - _maxDown;
-        if (overUp > 0 && res.y < 0)
+        var overRight = effective.x - _maxRight;
+        if (overRight > 0 && res.x > 0)
         {
-            var multiplier = overUp / _softBorder;
+            var multiplier = overRight / _softBorder;
+            res.x *= (1 - multiplier);
+        }
+
+        var overDown = -effective.y - _maxDown;
+        if (overDown > 0 && res.y < 0)
+        {
+            var multiplier = overDown / _softBorder;
             res.y *= (1 - multiplier);
         }
 
-        var overDown = effective.y - _maxUp;
-        if (overDown > 0 && res.y > 0)
+        var overUp = effective.y - _maxUp;
+        if (overUp > 0 && res.y > 0)
         {
-            var multiplier = overDown / _softBorder;
+            var multiplier = overUp / _softBorder;
             res.y *= (1 - multiplier);
         }
 
