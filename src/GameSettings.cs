@@ -195,10 +195,7 @@ public class GameSettings : MonoBehaviour
 	public static int GetMatchesNeededToUnlock(MissionType missionType)
 	{
 		DifficultyRequirement difficultyRequirement = instance.GetMissionRequirements()[missionType];
-		int playCount = difficultyRequirement.playCount;
-		MissionType requiredType = difficultyRequirement.requiredType;
-		int numberOfMatchesPlayed = GetNumberOfMatchesPlayed(requiredType);
-		return Mathf.Max(0, playCount - numberOfMatchesPlayed);
+		return Mathf.Max(0, difficultyRequirement.playCount - GetNumberOfMatchesPlayed(difficultyRequirement.requiredType));
 	}
 
 	/// <summary>
@@ -207,9 +204,7 @@ public class GameSettings : MonoBehaviour
 	public static bool CanPlayMission(MissionType missionType)
 	{
 		DifficultyRequirement difficultyRequirement = GetInstance().GetMissionRequirements()[missionType];
-		int playCount = difficultyRequirement.playCount;
-		MissionType requiredType = difficultyRequirement.requiredType;
-		return GetNumberOfMatchesPlayed(requiredType) >= playCount;
+		return GetNumberOfMatchesPlayed(difficultyRequirement.requiredType) >= difficultyRequirement.playCount;
 	}
 
 	public static bool HasSeenUnlockEffect(MissionType missionType)

@@ -116,7 +116,7 @@ public class MainMenu : MonoBehaviour
 
         GameSettings.SetSeenUnlockEffect(missionType);
 
-        GameObject obj = Instantiate(unlockEffect, position, Quaternion.identity);
+        Instantiate(unlockEffect, position, Quaternion.identity);
     }
 
     public void AttemptPlayMission(int mission)

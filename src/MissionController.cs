@@ -281,7 +281,7 @@ public class MissionController : MonoBehaviour
     {
         // The rank is the score as a fraction of the maximum for the difficulty. For example, 3610
         // of 7220 is 0.5, which gives "A+".
-        var score = (float) currentScore / (float) GetHighestScorePossible();
+        var score = (float) currentScore / GetHighestScorePossible();
         if (score >= 0.98f)
         {
             return "Ω";

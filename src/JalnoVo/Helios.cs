@@ -40,12 +40,9 @@ namespace JalnoVo
 
         public Event newEvent(string name, string instance)
         {
-            Event newEvent;
-
             // Each call yields a fresh Java event wrapped in a new Event.
             AndroidJavaObject javaEvent = HeliosObject.Call<AndroidJavaObject>("newEvent", name, instance);
-            newEvent = new Event(javaEvent);
-        	return newEvent;
+            return new Event(javaEvent);
         }
     }
 }
