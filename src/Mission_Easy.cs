@@ -47,7 +47,7 @@ public class Mission_Easy : MissionBase {
 		l.Add(new MissionStep() {fireDelay = 0f, cannonId = 18, shotForce = 5, shotAngle = 0, spin = new Vector3(0, 0, 0), targetType = TargetType.BONUS, ignoreGravity = true}); 
 		l.Add(new MissionStep() {fireDelay = 1f, cannonId = 19, shotForce = 5, shotAngle = 180, spin = new Vector3(0, 0, 0), targetType = TargetType.BONUS, ignoreGravity = true});
 
-		// The closing BONUS_XL counts as 4 in TargetCount, so this list totals 17 targets from 17
+		// The closing BONUS_XL counts as 4 in TargetCount, so this list totals 19 targets from 16
 		// firing steps.
 		l.Add(new MissionStep() {fireDelay = 2.0f, cannonId = 3, shotForce = 12f, shotAngle = 90, spin = new Vector3(0, 0, 0), targetType = TargetType.BONUS_XL }); 
 

@@ -68,7 +68,7 @@ public class Mission_Hard : MissionBase {
 		l.Add(new MissionStep() {fireDelay = 1.5f, cannonId = 19, shotForce = 8, shotAngle = 180, spin = new Vector3(0, -15, 0), targetType = TargetType.BONUS, ignoreGravity = true}); 
 
 
-		// The final BONUS_XL adds 4 to TargetCount, giving 30 targets from 27 firing steps.
+		// The final BONUS_XL counts as 4 in TargetCount, giving 31 targets from 28 firing steps.
 		l.Add(new MissionStep() {fireDelay = 2.0f, cannonId = 3, shotForce = 14f, shotAngle = 90, spin = new Vector3(15, 0, 0), targetType = TargetType.BONUS_XL }); 
 
 

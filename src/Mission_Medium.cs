@@ -69,7 +69,7 @@ public class Mission_Medium : MissionBase {
 		l.Add(new MissionStep() {fireDelay = 0f, cannonId = 16, shotForce = 6, shotAngle = 00, spin = new Vector3(0, -12, 0), targetType = TargetType.BONUS, ignoreGravity = true}); 
 		l.Add(new MissionStep() {fireDelay = 1.75f, cannonId = 17, shotForce = 6, shotAngle = 180, spin = new Vector3(0, 12, 0), targetType = TargetType.BONUS, ignoreGravity = true}); 
 
-		// Closing BONUS_XL counts as 4, so 29 firing steps give a TargetCount of 32.
+		// Closing BONUS_XL counts as 4, so 27 firing steps give a TargetCount of 30.
 		l.Add(new MissionStep() {fireDelay = 2.0f, cannonId = 3, shotForce = 13f, shotAngle = 90, spin = new Vector3(0, 0, 0), targetType = TargetType.BONUS_XL }); 
 
 

@@ -112,8 +112,8 @@ public class Weapon
             if (weaponStats.autofire)
             {
                 // Dividing by timeScale counts unscaled seconds, so the slow-motion aim does not
-                // lengthen the delay; at scale 0.25 a 0.016 second frame adds 0.064 to 0.016 real
-                // seconds' worth.
+                // lengthen the delay; at scale 0.25 a real 0.016 second frame has a deltaTime of
+                // 0.004 and adds 0.016.
                 timeToShoot += Time.deltaTime / Time.timeScale;
                 // Progress goes from 0 to 1; with aimDuration 0 the division gives infinity or
                 // NaN.
