@@ -20,7 +20,7 @@ internal class MagnetismWeaponHandler : IWeaponHandlingProcessor
             {
                 Vector3 dirToTarget = (t.transform.position - playerTransform.position).normalized;
                 Vector3 dirToTargetProjected = Vector3.ProjectOnPlane(dirToTarget, playerTransform.forward);
-                Vector2 dirToTargetProjectedScreenSpace = new Vector2(Vector3.Dot(dirToTargetProjected, playerTransform.right), Vector3.Dot(dirToTargetProjected, playerTransform.up));
+                Vector2 dirToTargetProjectedScreenSpace = ToScreenSpace(dirToTargetProjected, playerTransform);
                 var directionalBias = _directionalBiasStrength * Vector2.Dot(inputIn, dirToTargetProjectedScreenSpace);
                 // Higher scores win: a target straight ahead scores highest alignment, and
                 // movement toward a target raises its score.
@@ -39,8 +39,7 @@ internal class MagnetismWeaponHandler : IWeaponHandlingProcessor
 
         // adjust the result target position to be bound to the camera basis
         Vector3 targetPosForwardProjected = targetPosProjectedRight + targetPosProjectedUp;
-        // The screen axes are the player's right and up axes, whichever way the player faces.
-        Vector2 targetPosForwardProjectedScreenSpace = new Vector2(Vector3.Dot(targetPosForwardProjected, playerTransform.right), Vector3.Dot(targetPosForwardProjected, playerTransform.up));
+        Vector2 targetPosForwardProjectedScreenSpace = ToScreenSpace(targetPosForwardProjected, playerTransform);
 
         // No pull while still; the pull grows with input speed up to full strength at magnitude
         // 0.5.
@@ -50,5 +49,13 @@ internal class MagnetismWeaponHandler : IWeaponHandlingProcessor
         Vector2 outAdditive = targetPosForwardProjectedScreenSpace * Mathf.Pow(forwardIntensity, _exponent) * (strength);
 
         return outAdditive + inputIn;
+    }
+
+    /// <summary>
+    /// A vector's components along the player's right and up axes, which are the screen's axes.
+    /// </summary>
+    static Vector2 ToScreenSpace(Vector3 vector, Transform playerTransform)
+    {
+        return new Vector2(Vector3.Dot(vector, playerTransform.right), Vector3.Dot(vector, playerTransform.up));
     }
 }
